@@ -12,6 +12,7 @@ fresh() {
 run() {
 	out=$(mono bin/InstallUtil.exe "$@" bin/SetupCpn.dll 2>&1)
 	rc=$?
+	return $rc
 }
 
 check() {
