@@ -38,8 +38,10 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 		}
 		fprintf(f, "%s\n", line);
 	}
+	if (!done && !in)
+		fprintf(f, "[%s]\n", section);
 	if (!done)
-		fprintf(f, in ? "%s=%s\n" : "[%3$s]\n%1$s=%2$s\n", key, val, section);
+		fprintf(f, "%s=%s\n", key, val);
 	fclose(f);
 	free(buf);
 	return 1;
